@@ -1,0 +1,40 @@
+// Stand-in for the Unity engine's WWW: a download that a coroutine can wait for, and the image decoding behind it (StbImageSharp).
+using StbImageSharp;
+using UnityEngine.Networking;
+
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction
+    {
+        readonly UnityWebRequest request;
+
+        public WWW(string url)
+        {
+            request = UnityWebRequest.Get(url);
+            request.SendWebRequest();
+        }
+
+        public override bool keepWaiting { get { return !request.isDone; } }
+
+        public bool isDone { get { return request.isDone; } }
+
+        public string error { get { return request.error; } }
+
+        public byte[] bytes { get { return request.data; } }
+
+        /// <summary>Decodes the downloaded image and gives the texture its size; a download that is no image leaves the texture as it is.</summary>
+        public void LoadImageIntoTexture(Texture2D texture)
+        {
+            if (bytes.Length == 0) return;
+            try
+            {
+                ImageResult image = ImageResult.FromMemory(bytes, ColorComponents.RedGreenBlueAlpha);
+                texture.Reinitialize(image.Width, image.Height);
+            }
+            catch (System.Exception e)
+            {
+                Debug.Log("LoadImageIntoTexture: " + e.Message);
+            }
+        }
+    }
+}

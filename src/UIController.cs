@@ -77,7 +77,7 @@ public class UIController : MonoBehaviour
         if(modeDpad != null)
         {
             Utilsgame.InitModeSetting();
-            if (Utilsgame.settingModePlay == Utilsgame.SettingModePlay.MODEPLAY_DPAD)
+            if (Utilsgame.settingModePlay == Utilsgame.SettingModePlay.MODEPLAY_MOVE)
             {
                 modeDpad.SetActive(true);
                 modeJoyTick.SetActive(false);

@@ -34,7 +34,7 @@ public class MenuMain : MonoBehaviour
         
     }
     
-	void update()
+	void Update()
 	{
 		if(Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
 		{

@@ -26,16 +26,12 @@ namespace UnityEngine
 
         public Transform transform { get { return transformField; } }
 
-        public GameObject gameObject { get { return this; } }
-
         public bool activeSelf { get { return activeSelfField; } }
 
         public bool activeInHierarchy
         {
             get { return !destroyed && activeSelfField && (transformField.parent == null || transformField.parent.gameObject.activeInHierarchy); }
         }
-
-        public bool active { get { return activeInHierarchy; } }
 
         /// <summary>Activation wakes and enables the behaviours that become active; deactivation stops their coroutines.</summary>
         public void SetActive(bool value)

@@ -30,11 +30,9 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
 
-        public Rect rect { get; private set; }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite { texture = texture };
         }
     }
 
@@ -56,7 +54,5 @@ namespace UnityEngine
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value) { bools[name] = value; }
-
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
     }
 }

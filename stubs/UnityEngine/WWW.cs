@@ -16,15 +16,10 @@ namespace UnityEngine
 
         public override bool keepWaiting { get { return !request.isDone; } }
 
-        public bool isDone { get { return request.isDone; } }
-
-        public string error { get { return request.error; } }
-
-        public byte[] bytes { get { return request.data; } }
-
         /// <summary>Decodes the downloaded image and gives the texture its size; a download that is no image leaves the texture as it is.</summary>
         public void LoadImageIntoTexture(Texture2D texture)
         {
+            byte[] bytes = request.data;
             if (bytes.Length == 0) return;
             try
             {

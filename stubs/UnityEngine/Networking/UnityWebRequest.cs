@@ -32,9 +32,6 @@ namespace UnityEngine.Networking
 
         public bool isDone { get { return download.IsCompleted; } }
 
-        /// <summary>The failure's message, or null.</summary>
-        public string error { get { return download.IsFaulted ? download.Exception.InnerException.Message : null; } }
-
         /// <summary>The downloaded bytes; empty on failure.</summary>
         public byte[] data { get { return download.IsCompletedSuccessfully ? download.Result : new byte[0]; } }
     }

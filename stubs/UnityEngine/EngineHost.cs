@@ -63,7 +63,7 @@ namespace UnityEngine
             Input.pressed.Clear();
             foreach (MonoBehaviour b in ActiveBehaviours().Where(b => !b.started))
             {
-                if (b.started || !b.gameObject.activeInHierarchy) continue;
+                if (!b.gameObject.activeInHierarchy) continue;
                 b.started = true;
                 Call(b, "Start");
             }

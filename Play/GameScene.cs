@@ -152,10 +152,8 @@ public class GameScene
         hint.gameCamera = camera;
         hint.GameFrame = ui.GameFrame;
         hint.grounds = new[] { Blank("ground_light"), Blank("ground_dark") };
-        GameObject closeHint = Node("CloseHint", ui.GameFrame.transform, true);
-        hint.btn_closeHint = closeHint.AddComponent<RectTransform>();
-        closeHint.AddComponent<Button>().onClick.AddListener(() => ui.GameFrame.SetActive(false));
-        closeHint.GetComponent<Button>().onClick.AddListener(hint.ClearTileObject);
+        Button closeHint = Button("CloseHint", ui.GameFrame.transform, () => ui.GameFrame.SetActive(false), hint.ClearTileObject);
+        hint.btn_closeHint = closeHint.gameObject.AddComponent<RectTransform>();
 
         foreach (GameObject root in new[] { sound, music, ads, push, cameraObject, gameManagerObject, hintBoard, Canvas })
         {

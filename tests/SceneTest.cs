@@ -66,12 +66,11 @@ public abstract class SceneTest : IDisposable
 
     protected bool Active(string name) { return Find(name).activeInHierarchy; }
 
-    protected static string WritePush(string json)
+    protected static void WritePush(string json)
     {
         string path = Path.GetTempFileName();
         File.WriteAllText(path, json);
         Environment.SetEnvironmentVariable("PUSH_ADS", path);
-        return path;
     }
 
     public void Dispose()

@@ -34,7 +34,10 @@ public class PushAdsShow : MonoBehaviour
             url = PushAdsManager.InstancePush.gamePush.avatarfull;
         }
         setPicture(url);
-        AdsManager.InstanceAdmod.hideBanner();
+        if (this.gameObject.activeSelf)
+        {
+            AdsManager.InstanceAdmod.hideBanner();
+        }
         FirebaseAnalytics.LogEvent("PUSH MORE GAME", "SHOW",1);
     }
 
@@ -84,7 +87,7 @@ public class PushAdsShow : MonoBehaviour
         // A 1x1 placeholder that LoadImageIntoTexture resizes. The sprite rect reads the size
         // afterwards, so it must follow the load.
         Texture2D texture = new Texture2D(1, 1);
-        WWW www = new WWW(url);
+        using WWW www = new WWW(url);
         yield return www;
         www.LoadImageIntoTexture(texture);
         Sprite image = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));

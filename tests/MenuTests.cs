@@ -42,6 +42,7 @@ public class MenuTests : SceneTest
         Assert.False(PushAdsManager.InstancePush.gamePush.isShowPush);
         // Its address is too short to fetch, so the pop-up hides itself again.
         Assert.False(Active("PushAds"));
+        Assert.True(AdsManager.InstanceAdmod.bannerShowing);
         Assert.Contains("PUSH MORE GAME SHOW", Output);
     }
 

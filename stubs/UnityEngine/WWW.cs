@@ -4,7 +4,7 @@ using UnityEngine.Networking;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, System.IDisposable
     {
         readonly UnityWebRequest request;
 
@@ -15,6 +15,9 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return !request.isDone; } }
+
+        /// <summary>The engine releases the native request here; this stand-in holds none.</summary>
+        public void Dispose() { }
 
         /// <summary>Decodes the downloaded image and gives the texture its size; a download that is no image leaves the texture as it is.</summary>
         public void LoadImageIntoTexture(Texture2D texture)

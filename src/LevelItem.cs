@@ -28,25 +28,25 @@ public class LevelItem : MonoBehaviour
     {
         // The name must look like "Level_12". Without an underscore the item is left untouched,
         // and a non-numeric second part makes int.Parse throw.
-        string[] lstp = gameObject.name.Split('_');
-        if (lstp.Length > 1)
+        string[] nameParts = gameObject.name.Split('_');
+        if (nameParts.Length > 1)
         {
             txt_number.fontSize = 42;
-            txt_number.text = lstp[1];
-            numberLevel = int.Parse(lstp[1].Trim());
-            int unKnownLvl = Utilsgame.getLevelUnlocked(Utilsgame.ModeGame);
+            txt_number.text = nameParts[1];
+            numberLevel = int.Parse(nameParts[1].Trim());
+            int unlockedLevel = Utilsgame.getLevelUnlocked(Utilsgame.ModeGame);
             // Levels up to the unlocked number show as open with their stars for the current
             // ModeGame.
-            if (unKnownLvl >= numberLevel)
+            if (unlockedLevel >= numberLevel)
             {
                 bg_select.sprite = bg_level[0];
-                int hasStar = Utilsgame.getLevelStar(numberLevel);
+                int starCount = Utilsgame.getLevelStar(numberLevel);
                 for (int i = 0; i < star1.Length; i++)
                 {
                     star1[i].gameObject.SetActive(true);
                     // With 2 stars and three images, the first two are filled and the third shows
                     // as empty.
-                    if (i < hasStar)
+                    if (i < starCount)
                     {
                         star1[i].sprite = star[0];
                     }
@@ -59,7 +59,7 @@ public class LevelItem : MonoBehaviour
             else
             {
                 bg_select.sprite = bg_level[1];
-                txt_number.text = string.Empty + numberLevel;
+                txt_number.text = numberLevel.ToString();
                 for (int i = 0; i < star1.Length; i++)
                 {
                     star1[i].gameObject.SetActive(false);
@@ -70,13 +70,13 @@ public class LevelItem : MonoBehaviour
 
     public void Click()
     {
-        int unKnownLvl = Utilsgame.getLevelUnlocked(Utilsgame.ModeGame);
+        int unlockedLevel = Utilsgame.getLevelUnlocked(Utilsgame.ModeGame);
         SoundManager.instance.Play(SoundManager.instance.buttonClick);
         GameObject LevelManager = GameObject.FindGameObjectWithTag("LevelManager");
         UIController uiController = GameObject.FindObjectOfType<UIController>();
          GameManager gameManager = GameObject.FindObjectOfType<GameManager>();
         // Clicking a locked level only plays the click sound.
-        if (numberLevel <= unKnownLvl)
+        if (numberLevel <= unlockedLevel)
         {
             uiController.GameSelect();
             float durationRot = uiController.GameScreen.DurationRot;
@@ -95,6 +95,6 @@ public class LevelItem : MonoBehaviour
         Utilsgame.LevelGame = numberLevel;
         GameManager.instance.InitLevel(Utilsgame.LevelGame, Utilsgame.ModeGame);
 
-        Utilsgame.ModeMenu = PIPE_PACKAGE.MenuMode.INGAME_SCREEN;
+        Utilsgame.ModeMenu = MenuMode.INGAME_SCREEN;
     }
 }

@@ -149,7 +149,7 @@ namespace PIPE_PACKAGE
 			GameObject bgItem=new GameObject("Brick_"+row+"_"+col);
 			bgItem.transform.parent=this.transform;
 			bgItem.AddComponent<SpriteRenderer>();
-			SpriteRenderer spr=bgItem.GetComponent<SpriteRenderer>() as SpriteRenderer;
+			SpriteRenderer spr=bgItem.GetComponent<SpriteRenderer>();
 			spr.sortingOrder=1;
 			spr.sortingLayerName="BrickOff";
 			bgItem.transform.position = new Vector2(col *itemWidth, -row * itemHeight);
@@ -179,7 +179,7 @@ namespace PIPE_PACKAGE
 		{
 			GameObject tileGo = new GameObject();
 			tileGo.AddComponent<SpriteRenderer>();
-			SpriteRenderer spr=tileGo.GetComponent<SpriteRenderer>() as SpriteRenderer;
+			SpriteRenderer spr=tileGo.GetComponent<SpriteRenderer>();
 			spr.sortingOrder=1;
 			if((row+col)%2==0)
 			{
@@ -194,7 +194,7 @@ namespace PIPE_PACKAGE
 			tileGo.GetComponent<BoxCollider2D>().size = new Vector2(itemWidth, itemHeight);
 			tileGo.AddComponent<Tile>();
 			
-			Tile tile = tileGo.GetComponent<Tile>() as Tile;
+			Tile tile = tileGo.GetComponent<Tile>();
 			tile.row = row;
 			tile.col = col;
 			tile.item = null;
@@ -242,11 +242,11 @@ namespace PIPE_PACKAGE
 		    GameObject itemPrefab = GetItemPrefabByID(itemData.ID);
 			if(this.gameObject!=null)
 			{
-            GameObject itme = GameObject.Instantiate(itemPrefab, new Vector2(col*itemWidth, -row*itemHeight), Quaternion.identity) as GameObject;
-			itme.transform.SetParent(this.transform);	
+            GameObject itemGo = GameObject.Instantiate(itemPrefab, new Vector2(col*itemWidth, -row*itemHeight), Quaternion.identity);
+			itemGo.transform.SetParent(this.transform);	
 			float scaleTile=itemWidth/1.98f;
-			itme.transform.localScale =new Vector3(scaleTile*itme.transform.localScale.x,scaleTile*itme.transform.localScale.y,itme.transform.localScale.z);			
-			Item item = itme.GetComponent<Item>() as Item;
+			itemGo.transform.localScale =new Vector3(scaleTile*itemGo.transform.localScale.x,scaleTile*itemGo.transform.localScale.y,itemGo.transform.localScale.z);			
+			Item item = itemGo.GetComponent<Item>();
 				if(item.specItem)
 				{
 					foreach (Item childItem in item.lstChild)

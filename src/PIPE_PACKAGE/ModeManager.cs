@@ -27,7 +27,7 @@ public class ModeManager : MonoBehaviour
             int level = Utilsgame.getLevelUnlocked(mode);
             // Percent of the mode completed. For example, level 30 of 150 gives 20. With minValue
             // 1, Slider clamps level 0 up to 1.
-            float value = ((float)level / (float)Utilsgame.getMaxMode(mode)) * 100;
+            float value = ((float)level / Utilsgame.getMaxMode(mode)) * 100;
             Slider.maxValue = 100;
             Slider.minValue = 1;
             Slider.value = value;

@@ -47,10 +47,10 @@ namespace PIPE_PACKAGE
             SoundManager.instance.Play(SoundManager.instance.buttonClick);
             // Level buttons are found by their "level" tag and destroyed so the next screen
             // rebuilds them from scratch.
-            GameObject[] Stuff = GameObject.FindGameObjectsWithTag("level");
-            for (int i = 0; i < Stuff.Length; i++)
+            GameObject[] levelButtons = GameObject.FindGameObjectsWithTag("level");
+            for (int i = 0; i < levelButtons.Length; i++)
             {
-                Destroy(Stuff[i]);
+                Destroy(levelButtons[i]);
             }
             mainMenu.SetActive (true);
             // The menu is activated before MoveIn so the EaseUI animation runs on an active

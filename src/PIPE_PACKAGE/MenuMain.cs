@@ -30,7 +30,7 @@ public class MenuMain : MonoBehaviour
         
         mainMenu = GetComponent<EaseUI>();
 
-        Utilsgame.IntMode();
+        Utilsgame.InitMode();
         
     }
     

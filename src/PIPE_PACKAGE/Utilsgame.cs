@@ -97,7 +97,7 @@ namespace PIPE_PACKAGE
         /// First run unlocks 5x5 at level 1. The star entry is written under the current ModeGame,
         /// not explicitly 5x5.
         /// </summary>
-        public static void IntMode()
+        public static void InitMode()
         {
             if (!isModeUnlock(GameMode.MODE_5X5))
             {
@@ -243,16 +243,16 @@ namespace PIPE_PACKAGE
         /// </summary>
         public static bool isCheckHint(int level)
         {
-            int checkWin = 0;
+            int timesSeen = 0;
             foreach (int lv in hintGame)
             {
                 if (lv == level)
                 {
-                    checkWin++;
+                    timesSeen++;
                 }
             }
 
-            if (checkWin == 0)
+            if (timesSeen == 0)
             {
                 hintGame.Add(level);
                 hintNumber = 3;
